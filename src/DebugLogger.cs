@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static class DebugLogger
+{
+    public static string SuccessMessage(string message)
+    {
+        return "<color=green>" + message + "</color>";
+    }
+
+    public static string ErrorMessage(string message)
+    {
+        return "<color=red>" + message + "</color>";
+    }
+
+    public static string InfoMessage(string message)
+    {
+        return "<color=blue>" + message + "</color>";
+    }
+}

@@ -1,0 +1,7 @@
+public class DeleteAccountRequest
+{
+  
+    public string UniqueGuid { get; set; }
+    public string GameName { get; set; }
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GetCarPointsWindowController : MonoBehaviour {
+
+    public GameObject WatchRewardedVideos;
+
+	void Start () {
+	
+	}
+}

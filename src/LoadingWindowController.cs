@@ -1,0 +1,9 @@
+using Assets;
+using UnityEngine;
+
+
+public class LoadingWindowController : WindowController {
+
+    public Transform ScrollPivotPosition;
+    public Transform OnEnabledPosition;
+}

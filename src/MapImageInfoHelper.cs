@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapImageInfoHelper : MonoBehaviour {
+
+    public TrackInfo.TrackType TrackType;
+}
