@@ -1,3 +1,4 @@
+using Assets.Scripts;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;

@@ -1,0 +1,3 @@
+public delegate void ShowInterstitialDelegate();
+
+public delegate void EnableBannerDelegate(bool isEnabled);
