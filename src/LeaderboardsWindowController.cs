@@ -77,7 +77,7 @@ public class LeaderboardsWindowController : MonoBehaviour
         {
             Nick = PlayerInfoPrefs.Nick,
             BestTimeOnTracks = PlayerInfoPrefs.GetBestTimeOnTracks(),
-            GameName = "FCS",
+            GameName = PlayerInfoPrefs.GameName,
             UniqueGuid = PlayerInfoPrefs.UniqueGuid
         };
 

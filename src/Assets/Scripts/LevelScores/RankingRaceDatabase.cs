@@ -71,7 +71,7 @@ namespace Assets.Scripts.LevelScores
                     TrackInfo.TrackType.Track05.ToString()
                 };
 
-                string input = JsonRequestsFactory.GetLeadboardsForTracksRequestJson(GameName, tracks, PlayerInfoPrefs.UniqueGuid, 11);
+                string input = JsonRequestsFactory.GetLeadboardsForTracksRequestJson(PlayerInfoPrefs.GameName, tracks, PlayerInfoPrefs.UniqueGuid, 11);
 
                 LeaderboardsRepository.GetLeaderboards(endpoint, input);
             }
