@@ -102,6 +102,7 @@ public class MenuController : MonoBehaviour
         SelectCarWindowController.OnBackButtonClicked -= ShowGameModeWindow;
         SelectCarWindowController.OnBackButtonClicked += ShowRankingsWindowControllerFromSelectCar;
         SelectCarWindowController.OnPlayButtonClicked -= ShowLoadingWindowControllerOnFreePlay;
+        SelectCarWindowController.OnPlayButtonClicked -= ShowLoadingWindowController;
         SelectCarWindowController.OnPlayButtonClicked += ShowLoadingWindowController;
 
         SelectCarWindowController.OnFreePlayButtonClicked += ShowFreePlayLoadingScreenFromRacingRace;

@@ -44,19 +44,24 @@ public class LeaderboardServer
             HttpListenerContext context;
             try { context = listener.GetContext(); }
             catch (Exception) { return; }
-            var request = JsonNode.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
-            string answer;
-            lock (games)
+            string answer = null;
+            try
             {
-                switch (context.Request.Url.Segments.Last())
+                var request = JsonNode.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
+                lock (games)
                 {
-                    case "SaveScore": answer = SaveScore(request); break;
-                    case "GetLeadboardsForTracks": answer = GetLeaderboards(request); break;
-                    case "DeleteAccount": answer = DeleteAccount(request); break;
-                    default: answer = null; break;
+                    switch (context.Request.Url.Segments.Last())
+                    {
+                        case "SaveScore": answer = SaveScore(request); break;
+                        case "GetLeadboardsForTracks": answer = GetLeaderboards(request); break;
+                        case "DeleteAccount": answer = DeleteAccount(request); break;
+                    }
                 }
             }
-            context.Response.StatusCode = answer == null ? 404 : 200;
+            catch (Exception)
+            {
+            }
+            context.Response.StatusCode = answer == null ? 400 : 200;
             var bytes = Encoding.UTF8.GetBytes(answer ?? "");
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();

@@ -2,6 +2,7 @@
 // MonoBehaviour, Transform). Not the engine: plain objects that the game's scripts can run on.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -66,6 +67,8 @@ namespace UnityEngine
                 if (c is T found) return found;
             return null;
         }
+
+        public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 
         public T AddComponent<T>() where T : Component, new()
         {
