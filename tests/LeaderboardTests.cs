@@ -38,7 +38,7 @@ public class LeaderboardTests : IDisposable
 
     public void Dispose() { server.Stop(); }
 
-    public static int FreePort()
+    internal static int FreePort()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -47,7 +47,7 @@ public class LeaderboardTests : IDisposable
         return port;
     }
 
-    public static void Until(Func<bool> done)
+    internal static void Until(Func<bool> done)
     {
         for (var i = 0; i < 500 && !done(); i++) Engine.Run(0.01f);
         Assert.True(done());
