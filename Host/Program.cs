@@ -141,7 +141,7 @@ public static class Program
         var image = o.GetComponent<Image>();
         return Path(o) + (o.activeInHierarchy ? " (active)" : " (inactive)") + " at " + o.transform.position + " rotation " + o.transform.eulerAngles
             + (text != null ? " text \"" + text.text + "\" colour " + text.color : "") + (image != null && image.sprite != null ? " sprite " + image.sprite.name : "")
-            + string.Concat(o.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetFields()).Where(f => f.FieldType.IsPrimitive)
-                .Select(f => " " + f.Name + " " + f.GetValue(o.GetComponents<MonoBehaviour>().First(f.DeclaringType.IsInstanceOfType))));
+            + string.Concat(o.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetFields().Where(f => f.FieldType.IsPrimitive)
+                .Select(f => " " + f.Name + " " + f.GetValue(c))));
     }
 }
