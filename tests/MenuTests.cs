@@ -117,7 +117,7 @@ public class MenuTests : Session
         Assert.Equal("2ND", Text("Track02Rank/ActiveRankInfo/Rank") + Text("Track02Rank/ActiveRankInfo/TH_postfix"));
         Assert.Equal("RankingArrowUp", Get<Image>("Track02Rank/ActiveRankInfo/RankingArrow").sprite.name);
         Assert.True(Active("Track03Rank") && !Active("Track03Rank/ActiveRankInfo"));
-        Assert.Equal("MapTrack01", Find("RankInRankingWindow/MapTrack01").activeSelf ? "MapTrack01" : "none");
+        Assert.True(Find("RankInRankingWindow/MapTrack01").activeSelf);
 
         OtherPlayer("b", "Bob", "Track02", "00:00:40");
         Leaderboards();
