@@ -44,27 +44,34 @@ public class LeaderboardServer
             HttpListenerContext context;
             try { context = listener.GetContext(); }
             catch (Exception) { return; }
-            string answer = null;
             try
             {
-                var request = JsonNode.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
-                lock (games)
-                {
-                    switch (context.Request.Url.Segments.Last())
-                    {
-                        case "SaveScore": answer = SaveScore(request); break;
-                        case "GetLeadboardsForTracks": answer = GetLeaderboards(request); break;
-                        case "DeleteAccount": answer = DeleteAccount(request); break;
-                    }
-                }
+                var answer = Answer(context.Request);
+                context.Response.StatusCode = answer == null ? 404 : 200;
+                var bytes = Encoding.UTF8.GetBytes(answer ?? "");
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
             }
             catch (Exception)
             {
+                // A request that can't be read, or one still open when the server stops: its connection is dropped.
+                context.Response.Abort();
             }
-            context.Response.StatusCode = answer == null ? 400 : 200;
-            var bytes = Encoding.UTF8.GetBytes(answer ?? "");
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+        }
+    }
+
+    string Answer(HttpListenerRequest request)
+    {
+        var body = JsonNode.Parse(new StreamReader(request.InputStream).ReadToEnd());
+        lock (games)
+        {
+            switch (request.Url.Segments.Last())
+            {
+                case "SaveScore": return SaveScore(body);
+                case "GetLeadboardsForTracks": return GetLeaderboards(body);
+                case "DeleteAccount": return DeleteAccount(body);
+                default: return null;
+            }
         }
     }
 
