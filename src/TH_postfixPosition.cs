@@ -8,7 +8,7 @@ public class TH_postfixPosition : MonoBehaviour {
 
 
 	void Update() {
-		var xPos = Rank.position.x + startDistance*(2+Screen.width/800) + distance  * (Screen.width/800) * Rank.GetComponent<Text> ().text.Length;
+		var xPos = Rank.position.x + startDistance*(2+Screen.width/800f) + distance  * (Screen.width/800f) * Rank.GetComponent<Text> ().text.Length;
 		this.transform.position = new Vector3 (xPos, transform.position.y, 0);
 	}
 

@@ -19,7 +19,7 @@ public class Wp8GameUIAdjuster : MonoBehaviour
 
             var height = Screen.height;
             float topMargin = SizeOfBannerInPixels / (float)height;
-            float bottomMargin = (rectagle.anchorMin.y - rectagle.anchorMax.y);
+            float bottomMargin = (rectagle.anchorMax.y - rectagle.anchorMin.y);
 
             rectagle.anchorMax = new Vector2(rectagle.anchorMax.x, 1 - topMargin);
             rectagle.anchorMin = new Vector2(rectagle.anchorMin.x, rectagle.anchorMax.y - bottomMargin);

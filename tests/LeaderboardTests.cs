@@ -159,20 +159,27 @@ public class LeaderboardTests : IDisposable
     {
         var ios = new GameObject("Ios").AddComponent<LeaderboardsRepositoryForIos>();
         var saved = false;
-        List<LeaderboardsForTrack> top = null;
+        var tops = new List<List<LeaderboardsForTrack>>();
         var deletions = new List<bool>();
         ios.OnScoresSavedInRepository += () => saved = true;
-        ios.OnGetTopPlayersFromRepositoryFinnished += result => top = result;
+        ios.OnGetTopPlayersFromRepositoryFinnished += tops.Add;
         ios.OnAccountDeletedFromRepository += deletions.Add;
         var request = "{\"GameName\":\"ECS\",\"UniqueGuid\":\"a\",";
 
         ios.SaveScores(url + "/SaveScore", request + "\"Nick\":\"Ann\",\"BestTimeOnTracks\":[{\"Track\":\"Track01\",\"BestTime\":\"00:01:02.5000000\"}]}");
-        ios.GetTopPlayers(url + "/GetLeadboardsForTracks", request + "\"Tracks\":[\"Track01\",\"Track02\"],\"Amount\":11}");
+        var topRequest = request + "\"Tracks\":[\"Track01\",\"Track02\"],\"Amount\":11}";
+        ios.GetTopPlayers(url + "/GetLeadboardsForTracks", topRequest);
+        ios.GetTopPlayers(url + "/Unknown", topRequest);
         ios.DeleteAccount(url + "/DeleteAccount", request.TrimEnd(',') + "}");
         server.Stop();
+        ios.GetTopPlayers(url + "/GetLeadboardsForTracks", topRequest);
         ios.DeleteAccount(url + "/DeleteAccount", request.TrimEnd(',') + "}");
 
         Assert.True(saved);
+        Assert.Equal(3, tops.Count);
+        var top = tops[0];
+        Assert.Null(tops[1]);
+        Assert.Null(tops[2]);
         Assert.Equal("00:01:02.5000000", top[0].BestTimeOnTrackTopPlayers.Single(p => p.Nick == "Ann" && p.Ranking == 1).BestTime);
         Assert.Equal("a", top[0].BestTimeOnTrackPlayerSourandings.Single().UniqueGuid);
         Assert.Null(top[1].BestTimeOnTrackPlayerSourandings);

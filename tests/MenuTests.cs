@@ -114,6 +114,9 @@ public class MenuTests : Session
         OtherPlayer("a", "Ann", "Track02", "00:00:50");
         Leaderboards();
         Assert.Equal("1ST", Text("Track01Rank/ActiveRankInfo/Rank") + Text("Track01Rank/ActiveRankInfo/TH_postfix"));
+        Do("wait 0.1");
+        // On the 1280-pixel screen: startDistance 1 x (2 + 1280 / 800) + distance 1 x 1280 / 800 x one letter.
+        Assert.Equal(5.2f, Find("Track01Rank/ActiveRankInfo/TH_postfix").transform.position.x, 3);
         Assert.Equal("2ND", Text("Track02Rank/ActiveRankInfo/Rank") + Text("Track02Rank/ActiveRankInfo/TH_postfix"));
         Assert.Equal("RankingArrowUp", Get<Image>("Track02Rank/ActiveRankInfo/RankingArrow").sprite.name);
         Assert.True(Active("Track03Rank") && !Active("Track03Rank/ActiveRankInfo"));

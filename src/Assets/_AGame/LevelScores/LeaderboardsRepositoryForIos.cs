@@ -43,13 +43,17 @@ namespace Assets._AGame.LevelScores
 
         private void OnGetTopPlayersResponseRecived(HTTPRequest originalRequest, HTTPResponse response)
         {
-            if (response != null)
+            if (response != null && response.IsSuccess)
             {
                 string responseText = response.DataAsText;
 
                 var playerRanks = ScoresJsonConverter.JsonToLeaderboardsForTracks(responseText);
 
                 OnGetTopPlayersFromRepositoryFinnished(playerRanks);
+            }
+            else
+            {
+                OnGetTopPlayersFromRepositoryFinnished(null);
             }
         }
 
